@@ -8,8 +8,6 @@ using System.Text.RegularExpressions;
 using Phidgets;
 using Phidgets.Events;
 
-using CalviTec.Message;
-using CalviTec.TCPServer;
 using CalviTec.Devices.Phidget.Data;
 
 namespace CalviTec.Devices.Phidget.Control
@@ -35,7 +33,7 @@ namespace CalviTec.Devices.Phidget.Control
         public event MessageHandler messageHandler;
 
         protected Phidgets.Phidget phidget;
-        protected TCPServer server;
+        protected TCPServerControl server;
 
         public Base()
         {
@@ -64,7 +62,7 @@ namespace CalviTec.Devices.Phidget.Control
         public int Version { get { return this.phidget.Version; } }
         public string Label { get { return this.phidget.Label; } }
 
-        public TCPServer Server {
+        public TCPServerControl Server {
             get { return this.server; }
             set { this.server = value; }
         }

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using Phidgets.Events;
-using CalviTec.TCPServer;
 using CalviTec.Devices.Phidget.Data;
 
 namespace CalviTec.Devices.Phidget.Control

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Phidgets.Events;
 
-using CalviTec.TCPServer;
 using CalviTec.Devices.Phidget.Data;
 
 namespace CalviTec.Devices.Phidget.Control

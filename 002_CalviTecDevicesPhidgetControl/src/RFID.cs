@@ -8,7 +8,6 @@ using System.IO;
 using Phidgets;
 using Phidgets.Events;
 
-using CalviTec.TCPServer;
 using CalviTec.Devices.Phidget.Data;
 namespace CalviTec.Devices.Phidget.Control
 {

@@ -3,14 +3,14 @@ namespace CalviTec
     partial class PhidgetForm
     {
         private System.ComponentModel.IContainer components = null;
-        private Message messageControl;
-        private TCPServer serverControl;
+        private MessageControl messageControl;
+        private TCPServerControl serverControl;
 
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PhidgetForm));
-            this.messageControl = new Message();
-            this.serverControl = new TCPServer();
+            this.messageControl = new MessageControl();
+            this.serverControl = new TCPServerControl();
             this.SuspendLayout();
             // 
             // messageControl
