@@ -191,8 +191,10 @@ namespace CalviTec.Devices.DMX
 		{
 			Hashtable ht = new Hashtable();
 
-			// Throws if the setting folder does not exist.
-			string[] files = Directory.GetFiles(System.Windows.Forms.Application.StartupPath + @"\setting");
+			// Creates the setting folder on first use, as the Phidget panels do.
+			string dir = System.Windows.Forms.Application.StartupPath + @"\setting";
+			if ( !Directory.Exists(dir) ) Directory.CreateDirectory(dir);
+			string[] files = Directory.GetFiles(dir);
 			foreach(string filename in files)
 			{
 				string deviceEx = Path.GetFileNameWithoutExtension(filename);
@@ -315,10 +317,10 @@ namespace CalviTec.Devices.DMX
 
 		public bool CheckDeviceChannelExist(int newBase, int newMax)
 		{
-			// Ranges overlap unless the new one starts at or past this one's end, or ends strictly
-			// before channelBase; a new range ending exactly at channelBase still counts as
-			// overlapping.
-			if ( channelBase + channelMax <= newBase || newBase + newMax < channelBase ) return false;
+			// Ranges overlap unless the new one starts at or past this one's end, or ends before
+			// channelBase; newBase + newMax is one past the new range's last channel, so a range
+			// ending right before channelBase is free.
+			if ( channelBase + channelMax <= newBase || newBase + newMax <= channelBase ) return false;
 			return true;
 		}
 
