@@ -37,7 +37,6 @@ namespace CalviTec
 			// 
 			// serialPort1
 			// 
-			this.serialPort1.DiscardNull = true;
 			this.serialPort1.PortName = "COM4";
 			
 			// 
@@ -105,6 +104,7 @@ namespace CalviTec
 			panel.TabIndex = 2;
 			panel.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			panel.Resize += new System.EventHandler(panel_Resize);
+			panel.OpenSerialPort(serialPort1);
 			Controls.Add(panel);
 			// Starting size that panel_Resize measures changes against.
 			panelSize = panel.Size;
