@@ -24,6 +24,7 @@ namespace CalviTec
         private string delimiterLine = "\r\n";
         private MessageControl messageControl = null;
         private TcpListener listener = null;
+        private bool started = false;
         private List<TcpClient> clients = new List<TcpClient>();
 
         private Label labelPort;
@@ -109,12 +110,13 @@ namespace CalviTec
 
         private void TCPServerControl_Load(object sender, EventArgs e)
         {
+            started = true;
             StartServer();
         }
 
         private void numericUpDownPort_ValueChanged(object sender, EventArgs e)
         {
-            if (listener != null) StartServer();
+            if (started) StartServer();
         }
 
         private void StartServer()

@@ -138,7 +138,12 @@ namespace CalviTec.Tests
 
         public void Send(string line)
         {
-            byte[] data = Encoding.UTF8.GetBytes(line + "\r\n");
+            Write(line + "\r\n");
+        }
+
+        public void Write(string text)
+        {
+            byte[] data = Encoding.UTF8.GetBytes(text);
             client.GetStream().Write(data, 0, data.Length);
         }
 
