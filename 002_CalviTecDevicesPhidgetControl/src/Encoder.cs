@@ -146,9 +146,9 @@ namespace CalviTec.Devices.Phidget.Control
 
             // Only channel 0 drives the panel; other channels are just logged.
             if (args.Index > 0) { return; }
-            // Changes accumulate within the trackbar's -500..500 range. For example, 495 plus 10
-            // gives 505, which is out of range, and TrackBar throws ArgumentOutOfRangeException.
-            trackBarEncoder.Value += args.PositionChange;
+            // Changes accumulate within the trackbar's -500..500 range, and the bar stays at its
+            // end when a turn would pass it: 495 plus 10 gives 500.
+            trackBarEncoder.Value = Math.Max(trackBarEncoder.Minimum, Math.Min(trackBarEncoder.Maximum, trackBarEncoder.Value + args.PositionChange));
         }
         private void OnInputChange(object sender, InputChangeEventArgs args)
         {

@@ -55,13 +55,13 @@ namespace CalviTec
 
         /// <summary>
         /// Called from device and socket threads too; the line is added on the control's own
-        /// thread.
+        /// thread, and dropped once the control is gone.
         /// </summary>
         public void OnMessageEvent(object sender, MessageEventArgs e)
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new MessageHandler(OnMessageEvent), sender, e);
+                if (IsHandleCreated) BeginInvoke(new MessageHandler(OnMessageEvent), sender, e);
                 return;
             }
             string line = e.Message.TrimEnd();

@@ -108,10 +108,13 @@ namespace CalviTec
             readHandler += handler;
         }
 
+        /// <summary>
+        /// Starts once the form's own Load has run, so that what it wires gets the first messages.
+        /// </summary>
         private void TCPServerControl_Load(object sender, EventArgs e)
         {
             started = true;
-            StartServer();
+            BeginInvoke(new MethodInvoker(StartServer));
         }
 
         private void numericUpDownPort_ValueChanged(object sender, EventArgs e)
@@ -229,7 +232,7 @@ namespace CalviTec
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action<ServerEventArgs>(OnServerRead), e);
+                if (IsHandleCreated) BeginInvoke(new Action<ServerEventArgs>(OnServerRead), e);
                 return;
             }
             if (readHandler != null) readHandler(this, e);
@@ -269,7 +272,7 @@ namespace CalviTec
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new MethodInvoker(ShowClients));
+                if (IsHandleCreated) BeginInvoke(new MethodInvoker(ShowClients));
                 return;
             }
             lock (clients) labelClients.Text = "Clients: " + clients.Count;

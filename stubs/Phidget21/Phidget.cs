@@ -63,13 +63,7 @@ namespace Phidgets
         {
             lock (boards)
             {
-                string list = Environment.GetEnvironmentVariable("PHIDGETS_DEVICES") ?? "";
-                foreach (string device in list.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    string[] parts = device.Trim().Split(':');
-                    int serial = int.Parse(parts[1]);
-                    if (!boards.ContainsKey(serial)) boards.Add(serial, new Slot { Type = parts[0] });
-                }
+                Scan();
                 waiting.Add(this);
                 foreach (KeyValuePair<int, Slot> board in boards)
                 {
@@ -79,6 +73,20 @@ namespace Phidgets
                         break;
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Learns the boards PHIDGETS_DEVICES lists that are not known yet.
+        /// </summary>
+        private static void Scan()
+        {
+            string list = Environment.GetEnvironmentVariable("PHIDGETS_DEVICES") ?? "";
+            foreach (string device in list.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] parts = device.Trim().Split(':');
+                int serial = int.Parse(parts[1]);
+                if (!boards.ContainsKey(serial)) boards.Add(serial, new Slot { Type = parts[0] });
             }
         }
 
@@ -123,17 +131,18 @@ namespace Phidgets
         }
 
         /// <summary>
-        /// Plugs the board back in: the handle that last held it takes it again, else the first
-        /// waiting handle of its type.
+        /// Plugs the board back in, or in for the first time when PHIDGETS_DEVICES lists it now:
+        /// the handle that last held it takes it again, else the newest waiting handle of its type.
         /// </summary>
         public static void Plug(int serialNumber)
         {
             lock (boards)
             {
+                Scan();
                 Slot board = boards[serialNumber];
                 board.Plugged = true;
                 Phidget next = waiting.Find(delegate(Phidget p) { return p.type == board.Type && p.serialNumber == serialNumber; })
-                    ?? waiting.Find(delegate(Phidget p) { return p.type == board.Type; });
+                    ?? waiting.FindLast(delegate(Phidget p) { return p.type == board.Type; });
                 if (next != null) next.Claim(serialNumber, board);
             }
         }

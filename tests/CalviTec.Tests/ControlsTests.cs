@@ -50,7 +50,7 @@ namespace CalviTec.Tests
             using (Client two = new Client(port))
             using (Client gone = new Client(port))
             {
-                Ui.WaitUntil(() => Ui.Find<Label>(server, "labelClients").Text == "Clients: 3", "three clients");
+                Ui.WaitForClients(server, 3);
                 gone.Dispose();
                 server.WriteAllSockets(null);
                 server.WriteAllSockets(new[] { "Phidgets", "In", "RFID", "1", "tag" });
@@ -82,6 +82,7 @@ namespace CalviTec.Tests
             Ui.Run(() => Ui.Find<NumericUpDown>(server, "numericUpDownPort").Value = free);
             using (Client client = new Client(free))
             {
+                Ui.WaitForClients(server, 1);
                 server.WriteAllSockets(new[] { "moved" });
                 Assert.Equal("moved", client.WaitFor(""));
             }

@@ -61,6 +61,14 @@ namespace CalviTec.Tests
             }
         }
 
+        /// <summary>
+        /// Waits until the server control under parent has taken this many clients.
+        /// </summary>
+        public static void WaitForClients(Control parent, int count)
+        {
+            WaitUntil(() => Find<Label>(parent, "labelClients").Text == "Clients: " + count, count + " clients");
+        }
+
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
