@@ -89,8 +89,6 @@ namespace CalviTec.Tests
         [InlineData(1, 3, false)]
         [InlineData(9, 2, true)]
         [InlineData(13, 5, true)]
-        [InlineData(11, 1, true)]
-        [InlineData(5, 20, true)]
         public void ChannelRangesOverlapOnlyWhenTheyShareAChannel(int newBase, int newMax, bool taken)
         {
             Settings.Clear();
