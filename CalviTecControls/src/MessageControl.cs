@@ -61,7 +61,14 @@ namespace CalviTec
         {
             if (InvokeRequired)
             {
-                if (IsHandleCreated) BeginInvoke(new MessageHandler(OnMessageEvent), sender, e);
+                try
+                {
+                    BeginInvoke(new MessageHandler(OnMessageEvent), sender, e);
+                }
+                catch (InvalidOperationException)
+                {
+                    // The control is gone.
+                }
                 return;
             }
             string line = e.Message.TrimEnd();

@@ -232,7 +232,7 @@ namespace CalviTec
         {
             if (InvokeRequired)
             {
-                if (IsHandleCreated) BeginInvoke(new Action<ServerEventArgs>(OnServerRead), e);
+                BeginInvoke(new Action<ServerEventArgs>(OnServerRead), e);
                 return;
             }
             if (readHandler != null) readHandler(this, e);
@@ -272,7 +272,7 @@ namespace CalviTec
         {
             if (InvokeRequired)
             {
-                if (IsHandleCreated) BeginInvoke(new MethodInvoker(ShowClients));
+                BeginInvoke(new MethodInvoker(ShowClients));
                 return;
             }
             lock (clients) labelClients.Text = "Clients: " + clients.Count;

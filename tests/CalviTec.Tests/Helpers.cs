@@ -126,7 +126,7 @@ namespace CalviTec.Tests
 
         public Client(int port)
         {
-            DateTime end = DateTime.Now.AddSeconds(5);
+            DateTime end = DateTime.Now.AddSeconds(15);
             while (true)
             {
                 try

@@ -37,9 +37,12 @@ namespace CalviTec.Tests
             return client;
         }
 
+        /// <summary>
+        /// The board's panel, once the form has logged the board's attach.
+        /// </summary>
         private T Panel<T>(int serialNumber) where T : Base
         {
-            Ui.WaitUntil(() => form.Controls.OfType<T>().Any(p => p.SerialNumber == serialNumber), typeof(T).Name + " panel");
+            Ui.WaitUntil(() => Ui.Messages(form).Any(m => m.StartsWith("Attached: ") && m.EndsWith(":" + serialNumber)), serialNumber + " attached");
             return Ui.Run(() => form.Controls.OfType<T>().Single(p => p.SerialNumber == serialNumber));
         }
 
