@@ -24,6 +24,10 @@ namespace CalviTec.Tests
         {
             Control created = null;
             ManualResetEvent ready = new ManualResetEvent(false);
+            // Closed forms leave windows behind that Mono may fail to paint; such an error must
+            // not end the one UI thread that every test uses.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            Application.ThreadException += (sender, e) => Console.Error.WriteLine(e.Exception.Message);
             Thread thread = new Thread(delegate()
             {
                 created = new Control();
