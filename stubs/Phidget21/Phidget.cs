@@ -109,7 +109,8 @@ namespace Phidgets
             board.Holder = this;
             serialNumber = serial;
             attached = true;
-            Raise(delegate() { if (Attach != null) Attach(this, new AttachEventArgs(this)); });
+            // A board takes a moment to come up before the library reports it.
+            Raise(delegate() { Thread.Sleep(200); if (Attach != null) Attach(this, new AttachEventArgs(this)); });
         }
 
         /// <summary>
