@@ -26,12 +26,7 @@ namespace CalviTec.Tests
             Settings.Clear();
             port = Settings.UseFreePort();
             Environment.SetEnvironmentVariable("PHIDGETS_DEVICES", devices);
-            form = Ui.Run(() =>
-            {
-                PhidgetForm f = new PhidgetForm();
-                f.Show();
-                return f;
-            });
+            ShowForm();
             Client client = new Client(port);
             Ui.WaitForClients(form, 1);
             return client;
@@ -40,6 +35,19 @@ namespace CalviTec.Tests
         /// <summary>
         /// The board's panel, once the form has logged the board's attach.
         /// </summary>
+        /// <summary>
+        /// Opens the form as Program does.
+        /// </summary>
+        private void ShowForm()
+        {
+            form = Ui.Run(() =>
+            {
+                PhidgetForm f = new PhidgetForm();
+                f.Show();
+                return f;
+            });
+        }
+
         private T Panel<T>(int serialNumber) where T : Base
         {
             Ui.WaitUntil(() => Ui.Messages(form).Any(m => m.StartsWith("Attached: ") && m.EndsWith(":" + serialNumber)), serialNumber + " attached");
@@ -348,12 +356,7 @@ namespace CalviTec.Tests
             Board.Board(3301).close();
             Ui.Run(() => Ui.Find<CheckBox>(new MessageControl(), "checkBoxDebug").Checked = false);
 
-            form = Ui.Run(() =>
-            {
-                PhidgetForm f = new PhidgetForm();
-                f.Show();
-                return f;
-            });
+            ShowForm();
             using (Client client = new Client(port))
             {
                 Servo panel = Panel<Servo>(3301);
