@@ -165,6 +165,12 @@ namespace CalviTec.Devices.DMX
 			cd.serverWriteHandler += new ServerEventHandler(serverControl.OnServerWriteEvent);
 			serverControl.AddReadHandler(new ReadHandler(cd.OnServerReadEvent));
 			cd.dmxWriteHandler += new EventHandlerChannel(OnDmxWrite);
+			// Levels the device restored before it was wired go out with the next frame.
+			foreach(ControlChannel cc in cd.Controls.Find("ControlChannel", true))
+			{
+				int channel = cd.ChannelBase - 2 + cc.Channel;
+				if ( channel < UNIVERSE_SIZE ) universe[channel] = cc.Value;
+			}
 
 			int left = 6;
 			foreach(ControlDevice d in deviceList) left += d.Width;

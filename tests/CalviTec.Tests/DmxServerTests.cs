@@ -231,15 +231,22 @@ namespace CalviTec.Tests
             using (Client client = Start())
             {
                 client.Send("DMX,Out,Par,0,123");
+                client.Send("DMX,Out,Par,1,42");
+                client.Send("DMX,Out,Spot,0,9");
                 client.Send("DMX,Dettach,Spot,3,1");
                 Ui.WaitUntil(() => !Device("Spot").GetEnabled(), "spot greyed");
             }
             Close();
 
+            using (DmxInterface dmx = new DmxInterface())
             using (Client client = Start())
             {
-                Assert.Equal(new decimal[] { 123, 0 }, Channels(Device("Par")).Select(c => c.Value));
+                Assert.Equal(new decimal[] { 123, 42 }, Channels(Device("Par")).Select(c => c.Value));
                 Assert.Null(Device("Spot"));
+                // The first frame after the restart carries the restored levels, not the
+                // detached device's.
+                client.Send("DMX,Out,Par,0,101");
+                Assert.Equal(new byte[] { 101, 42, 0 }, dmx.Levels(l => l[0] == 101).Take(3));
             }
             Close();
         }
