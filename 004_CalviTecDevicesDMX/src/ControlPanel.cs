@@ -164,13 +164,11 @@ namespace CalviTec.Devices.DMX
 		{
 			cd.serverWriteHandler += new ServerEventHandler(serverControl.OnServerWriteEvent);
 			serverControl.AddReadHandler(new ReadHandler(cd.OnServerReadEvent));
+			// Handlers run in the order they are added: a level is kept before the frame goes out.
+			// Levels the device restored before it was wired are only kept, for the next frame.
+			cd.dmxWriteHandler += new EventHandlerChannel(OnDmxLevel);
+			foreach(ControlChannel cc in cd.Controls.Find("ControlChannel", true)) cd.SendCommand(cc.Channel - 1, cc.Value);
 			cd.dmxWriteHandler += new EventHandlerChannel(OnDmxWrite);
-			// Levels the device restored before it was wired go out with the next frame.
-			foreach(ControlChannel cc in cd.Controls.Find("ControlChannel", true))
-			{
-				int channel = cd.ChannelBase - 2 + cc.Channel;
-				if ( channel < UNIVERSE_SIZE ) universe[channel] = cc.Value;
-			}
 
 			int left = 6;
 			foreach(ControlDevice d in deviceList) left += d.Width;
@@ -203,13 +201,21 @@ namespace CalviTec.Devices.DMX
 		}
 
 		/// <summary>
-		/// Keeps the level and writes the whole universe as one DMX packet: 0x7E, label 6, length
-		/// 513 (low byte first), start code 0, the 512 levels, 0xE7.
+		/// Keeps the level of a channel inside the universe.
+		/// </summary>
+		private void OnDmxLevel(object sender, EventArgsChannel e)
+		{
+			if ( e.Channel < 0 || UNIVERSE_SIZE <= e.Channel ) return;
+			universe[e.Channel] = e.Value;
+		}
+
+		/// <summary>
+		/// Writes the whole universe as one DMX packet: 0x7E, label 6, length 513 (low byte
+		/// first), start code 0, the 512 levels, 0xE7.
 		/// </summary>
 		private void OnDmxWrite(object sender, EventArgsChannel e)
 		{
 			if ( e.Channel < 0 || UNIVERSE_SIZE <= e.Channel ) return;
-			universe[e.Channel] = e.Value;
 			if ( serialPort == null || !serialPort.IsOpen ) return;
 
 			byte[] frame = new byte[UNIVERSE_SIZE + 6];
