@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace CalviTec.Devices.Phidget.Data
@@ -28,7 +29,7 @@ namespace CalviTec.Devices.Phidget.Data
 		public string SubType{ get{return subType;} }
 
 		/// <summary>
-		/// Leaves the subtype empty; Parse always uses the subtype overload.
+		/// Leaves the subtype empty; Parse uses it for an In message.
 		/// </summary>
 		public Accel(int serialNumber, string state, int port, double data) : base(  Types.Accel, serialNumber, state  )
 		{
@@ -74,11 +75,15 @@ namespace CalviTec.Devices.Phidget.Data
 			{
 				int serialNumber = ParseSerialNumber(args);
                 string state = ParseState(args);
+                // An In message, as ToArray writes it, has no subtype: the axis and the value.
+                if (GetState(state) == States.In)
+                {
+                    return new Accel(serialNumber, state, int.Parse(args[4]), double.Parse(args[5], CultureInfo.InvariantCulture));
+                }
 				string subType = args[4];
                 int port = int.Parse( args[5] );
-                // double.Parse uses the current culture, so the decimal separator depends on the
-                // machine settings.
-                double data = double.Parse( args[6] );
+                // The decimal point is always a dot, whatever the machine's culture.
+                double data = double.Parse( args[6], CultureInfo.InvariantCulture );
                 Accel d = new Accel(serialNumber, state, subType, port, data );
 				return d;
 			}
@@ -102,16 +107,16 @@ namespace CalviTec.Devices.Phidget.Data
 					s = base.ToArray();
                     break;
 
-                // An In message writes port and value but not the subtype, so it has six words
-                // while Parse reads seven.
+                // An In message writes port and value but not the subtype, six words in all, which
+                // Parse reads as such.
                 case States.In:	// NOTE: Timestamps not specifically needed, not included
 					length = headerArray.Length;
 					s = new string[length+2];
 					headerArray.CopyTo(s, 0);
 					s[length] = port.ToString();
-					// Two integer digits and two decimals are always written, so 3.14159 becomes
-					// "03.14"; larger values keep all their integer digits.
-					s[length+1] = string.Format("{0:00.00}", data );
+					// Two integer digits and two decimals are always written, with a dot, so 3.14159
+					// becomes "03.14"; larger values keep all their integer digits.
+					s[length+1] = string.Format(CultureInfo.InvariantCulture, "{0:00.00}", data );
                     break;
 			}
 			return s;

@@ -46,6 +46,11 @@ namespace CalviTec.Devices.Phidget.Data
             {
 				int serialNumber = ParseSerialNumber(args);
                 string state = ParseState(args);
+                // An In message carries the tag at word 4, as ToArray writes it.
+                if (GetState(state) == States.In)
+                {
+                    return new RFID(serialNumber, state, args[4]);
+                }
                 int port = int.Parse( args[4] );
                 int data = int.Parse( args[5] );
                 RFID d = new RFID(serialNumber, state, port, data );

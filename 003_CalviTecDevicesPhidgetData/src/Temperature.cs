@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace CalviTec.Devices.Phidget.Data
@@ -18,8 +19,8 @@ namespace CalviTec.Devices.Phidget.Data
 		// Fields
 		private double data;
 		/// <summary>
-		/// Set only by the two-value constructor; Parse never fills it, so a parsed reading writes
-		/// the second value as zero.
+		/// Set only by the two-value constructor, which Parse uses for an In message; other
+		/// parsed messages write the second value as zero.
 		/// </summary>
 		private double data2;
 
@@ -72,9 +73,14 @@ namespace CalviTec.Devices.Phidget.Data
 			{
 				int serialNumber = ParseSerialNumber(args);
                 string state = ParseState(args);
-                // Reads a subtype and one value; the second value stays zero.
+                // An In message, as ToArray writes it, has the two values and no subtype.
+                if (GetState(state) == States.In)
+                {
+                    return new Temperature(serialNumber, state, double.Parse(args[4], CultureInfo.InvariantCulture), double.Parse(args[5], CultureInfo.InvariantCulture));
+                }
+                // Other messages have a subtype and one value; the second value stays zero.
                 string subType = args[4];
-                double data = double.Parse( args[5] );
+                double data = double.Parse( args[5], CultureInfo.InvariantCulture );
                 Temperature d = new Temperature(serialNumber, state, subType, data );
 				return d;
 			}
@@ -98,16 +104,16 @@ namespace CalviTec.Devices.Phidget.Data
 					s = base.ToArray();
                     break;
 
-                // An In message writes two values and no subtype, six words in all, while Parse
-                // expects a subtype at word 4.
+                // An In message writes two values and no subtype, six words in all, which Parse
+                // reads as such.
                 case States.In:	// NOTE: Timestamps not specifically needed, not included
 					length = headerArray.Length;
 					s = new string[length+2];
 					headerArray.CopyTo(s, 0);
 					// Values always have two decimals and at least two integer digits; 21.456
 					// becomes "21.46".
-					s[length] = string.Format("{0:00.00}", data);
-					s[length+1] = string.Format("{0:00.00}", data2);
+					s[length] = string.Format(CultureInfo.InvariantCulture, "{0:00.00}", data);
+					s[length+1] = string.Format(CultureInfo.InvariantCulture, "{0:00.00}", data2);
                     break;
 			}
 			return s;

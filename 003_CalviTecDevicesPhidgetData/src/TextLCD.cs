@@ -110,9 +110,9 @@ namespace CalviTec.Devices.Phidget.Data
 			{
 				int serialNumber = ParseSerialNumber(args);
                 string state = ParseState(args);
-				// Only Out and Set are read; any other state leaves the result null without
-				// throwing.
-				switch(state)
+				// Only Out and Set, in any case, are read; any other state leaves the result null
+				// without throwing.
+				switch(GetState(state))
                 {
 					case States.Out:
                     {

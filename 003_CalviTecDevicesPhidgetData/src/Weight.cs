@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace CalviTec.Devices.Phidget.Data
@@ -26,7 +27,7 @@ namespace CalviTec.Devices.Phidget.Data
 		public string SubType{ get{return subType;} }
 
 		/// <summary>
-		/// Leaves the subtype empty; Parse uses the subtype overload.
+		/// Leaves the subtype empty; Parse uses it for an In message.
 		/// </summary>
 		public Weight(int serialNumber, string state, double data) : base(  Types.Weight, serialNumber, state  )
 		{
@@ -70,8 +71,13 @@ namespace CalviTec.Devices.Phidget.Data
             {
 				int serialNumber = ParseSerialNumber(args);
                 string state = ParseState(args);
+                // An In message, as ToArray writes it, has the value and no subtype.
+                if (GetState(state) == States.In)
+                {
+                    return new Weight(serialNumber, state, double.Parse(args[4], CultureInfo.InvariantCulture));
+                }
                 string subType = args[4];
-                double data = double.Parse( args[5] );
+                double data = double.Parse( args[5], CultureInfo.InvariantCulture );
                 Weight d = new Weight(serialNumber, state, subType, data );
 				return d;
 			}
@@ -94,14 +100,14 @@ namespace CalviTec.Devices.Phidget.Data
 					s = base.ToArray();
                     break;
 
-                // An In message writes only the value, not the subtype, so it has five words while
-                // Parse reads six.
+                // An In message writes only the value, not the subtype, five words in all, which
+                // Parse reads as such.
                 case States.In:
 					length = headerArray.Length;
 					s = new string[length+1];
 					headerArray.CopyTo(s, 0);
 					// One decimal and at least two integer digits, so 5.27 becomes "05.3".
-					s[length] = string.Format("{0:00.0}", data);
+					s[length] = string.Format(CultureInfo.InvariantCulture, "{0:00.0}", data);
                     break;
 			}
 			return s;

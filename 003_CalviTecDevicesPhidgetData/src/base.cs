@@ -165,7 +165,7 @@ namespace CalviTec.Devices.Phidget.Data
 		/// Same containment rule for states; "attach" becomes "Attach", and an unknown state is
 		/// kept as given, which makes the ToArray switches return null.
 		/// </summary>
-		private string GetState( string state )
+		protected static string GetState( string state )
 		{
 			Regex regEx = new Regex(Regex.Escape(state), RegexOptions.IgnoreCase);
 

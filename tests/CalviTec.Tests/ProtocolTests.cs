@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 using Data = CalviTec.Devices.Phidget.Data;
 
@@ -44,6 +45,33 @@ namespace CalviTec.Tests
             Assert.Equal("Phidgets,In,Weight,5,05.3", string.Join(",", new Data.Weight(5, "In", 5.27).ToArray()));
             Assert.Equal("Phidgets,Attach,Servo,5", string.Join(",", new Data.Servo(5, "Attach").ToArray()));
             Assert.Equal("Phidgets,Detach,TextLCD,5", string.Join(",", new Data.TextLCD(5, "Detach").ToArray()));
+        }
+
+        [Fact]
+        public void InMessagesParseBackAsWritten()
+        {
+            Data.Accel accel = Data.Accel.Parse(new Data.Accel(5, "In", 1, -0.25).ToArray());
+            Assert.Equal(new object[] { "In", 1, -0.25 }, new object[] { accel.State, accel.Port, accel.Data });
+            Data.Temperature temperature = Data.Temperature.Parse(new Data.Temperature(5, "In", 21.456, 20).ToArray());
+            Assert.Equal(new object[] { 21.46, 20.0 }, new object[] { temperature.Data, temperature.Data2 });
+            Assert.Equal(5.3, Data.Weight.Parse(new Data.Weight(5, "In", 5.27).ToArray()).Data);
+            Assert.Equal("0102030405", Data.RFID.Parse(new Data.RFID(5, "In", "0102030405").ToArray()).Tag);
+        }
+
+        [Fact]
+        public void NumbersAreWrittenAndReadWithADotInAnyCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(0.5, Data.Accel.Parse("Phidgets,Set,Accel,5,zero,2,0.5".Split(',')).Data);
+                Assert.Equal("Phidgets,In,Accel,5,1,-00.25", string.Join(",", new Data.Accel(5, "In", 1, -0.25).ToArray()));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
