@@ -77,16 +77,23 @@ namespace Phidgets
         }
 
         /// <summary>
-        /// Learns the boards PHIDGETS_DEVICES lists that are not known yet.
+        /// Learns the boards PHIDGETS_DEVICES lists that are not known yet; a free board that it no
+        /// longer lists has been taken away.
         /// </summary>
         private static void Scan()
         {
             string list = Environment.GetEnvironmentVariable("PHIDGETS_DEVICES") ?? "";
+            List<int> listed = new List<int>();
             foreach (string device in list.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] parts = device.Trim().Split(':');
                 int serial = int.Parse(parts[1]);
+                listed.Add(serial);
                 if (!boards.ContainsKey(serial)) boards.Add(serial, new Slot { Type = parts[0] });
+            }
+            foreach (KeyValuePair<int, Slot> board in boards)
+            {
+                if (!listed.Contains(board.Key) && board.Value.Holder == null) board.Value.Plugged = false;
             }
         }
 

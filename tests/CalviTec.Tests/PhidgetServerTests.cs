@@ -122,6 +122,15 @@ namespace CalviTec.Tests
                 Assert.Equal("Phidgets,Attach,Servo,2101", client.WaitFor("Phidgets,Attach,Servo"));
                 Ui.WaitUntil(() => servo.Enabled, "servo panel enabled");
                 Assert.Single(Ui.Run(() => form.Controls.OfType<Servo>().ToArray()));
+
+                Board.Unplug(2102);
+                client.WaitFor("Phidgets,Detach,InterfaceKit");
+                Board.Plug(2102);
+                client.WaitFor("Phidgets,Attach,InterfaceKit");
+                BoardOf<Phidgets.InterfaceKit>(2102).ChangeSensor(0, 5);
+                BoardOf<Phidgets.InterfaceKit>(2102).ChangeSensor(0, 6);
+                Assert.Equal("Phidgets,In,InterfaceKit,2102,Analog,0,5", client.WaitFor("Phidgets,In"));
+                Assert.Equal("Phidgets,In,InterfaceKit,2102,Analog,0,6", client.WaitFor("Phidgets,In"));
             }
             Close();
         }
@@ -353,7 +362,6 @@ namespace CalviTec.Tests
                 Ui.Run(() => Ui.Find<CheckBox>(form, "checkBoxDebug").Checked = true);
             }
             Close();
-            Board.Board(3301).close();
             Ui.Run(() => Ui.Find<CheckBox>(new MessageControl(), "checkBoxDebug").Checked = false);
 
             ShowForm();

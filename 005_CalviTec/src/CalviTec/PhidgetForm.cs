@@ -35,8 +35,9 @@ namespace CalviTec
         public PhidgetForm()
         {
             this.InitializeComponent();
-            // Device attach and detach events arrive off the UI thread and touch controls
-            // directly. This turns off the check that would otherwise throw on those calls.
+            // Device events arrive off the UI thread. AddControl and DisableControl move
+            // themselves onto it, but the panels' reading handlers touch their controls directly.
+            // This turns off the check that would otherwise throw on those calls.
             CheckForIllegalCrossThreadCalls = false;
             phidgetControlHolder = new Hashtable();
         }
@@ -72,15 +73,34 @@ namespace CalviTec
 
         /// <summary>
         /// Wire the panel's message, socket-write and socket-read handlers before Start, so nothing
-        /// the panel emits while starting is lost.
+        /// the panel emits while starting is lost. A board that reattaches keeps its old panel,
+        /// which still listens to it, so the fresh one is then neither wired nor started.
         /// </summary>
         public void StartControl(Base phidgetControl)
         {
-            phidgetControl.messageHandler += messageControl.OnMessageEvent;
-            phidgetControl.serverWriteHandler += serverControl.OnServerWriteEvent;
-            serverControl.AddReadHandler(phidgetControl.OnServerReadEvent);
-            phidgetControl.Start();
+            if (!HasControl(phidgetControl))
+            {
+                phidgetControl.messageHandler += messageControl.OnMessageEvent;
+                phidgetControl.serverWriteHandler += serverControl.OnServerWriteEvent;
+                serverControl.AddReadHandler(phidgetControl.OnServerReadEvent);
+                phidgetControl.Start();
+            }
             AddControl(phidgetControl);
+        }
+
+        private bool HasControl(Base control)
+        {
+            foreach (Hashtable controlHolder in phidgetControlHolder.Values)
+            {
+                foreach (Base phidget in controlHolder.Values)
+                {
+                    if (phidget.DeviceName == control.DeviceName && phidget.SerialNumber == control.SerialNumber)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
         }
 
         internal void WriteAllSockets(String[] args)
@@ -95,6 +115,11 @@ namespace CalviTec
         /// <param name="control">追加するコントロール</param>
         public void AddControl(Base control)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<Base>(this.AddControl), control);
+                return;
+            }
             Hashtable controlHolder = null;
             bool attached = false;
             // A board that reattaches keeps its old panel, matched by device name and serial
@@ -163,8 +188,8 @@ namespace CalviTec
                     {
                         this.targetHeight = 0;
                     }
-                    // The new panel must be added to the form on the UI thread. Invoke blocks
-                    // until that is done, so targetHeight is fixed before the next rows move.
+                    // The new panel is added to the form through Invoke, which runs at once on
+                    // the UI thread, so targetHeight is fixed before the next rows move.
                     this.Invoke(new EventHandler(this.AddControl));
                     controlHolder.Add(controlHolder.Count, control);
                     phidgetControlHolder[i] = controlHolder;
@@ -220,6 +245,11 @@ namespace CalviTec
         /// </summary>
         public void DisableControl(Base control)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<Base>(this.DisableControl), control);
+                return;
+            }
             for (int i = 0; i < phidgetControlHolder.Count; i++)
             {
                 Hashtable controlHolder = (Hashtable)phidgetControlHolder[i];
@@ -314,6 +344,10 @@ namespace CalviTec
             {
                 this.SaveSettingAll();
             }
+            if (this.phidgetManager != null)
+            {
+                this.phidgetManager.Close();
+            }
             this.phidgetManager = null;
             if (disposing && (components != null))
             {
@@ -347,16 +381,36 @@ namespace CalviTec
             this.phidgetHolder = new Hashtable();
             // Each Init opens a handle that may raise Attach at once for boards already plugged
             // in. That is why the form's message handler must already be wired.
-            InitInterfaceKit();
-            InitAccel();
-            InitRFID();
-            InitServo();
-            InitWeight();
-            InitTemperature();
-            InitTextLCD();
-            InitMotor();
-            InitEncoder();
-            InitPH();
+            try
+            {
+                InitInterfaceKit();
+                InitAccel();
+                InitRFID();
+                InitServo();
+                InitWeight();
+                InitTemperature();
+                InitTextLCD();
+                InitMotor();
+                InitEncoder();
+                InitPH();
+            }
+            catch
+            {
+                // A start that fails part way closes the handles it has opened.
+                Close();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Closes every handle opened, those the panels use and those still waiting.
+        /// </summary>
+        public void Close()
+        {
+            foreach (Phidget phidget in phidgetHolder.Values)
+            {
+                phidget.close();
+            }
         }
 
         private void OnAttach(object sender, AttachEventArgs e)
