@@ -106,7 +106,7 @@ namespace CalviTec.Devices.Phidget.Control
 
         protected bool CheckDeviceAttached() {
             if (!this.phidget.Attached) {
-                this.PrintError("Not found: {0}:{1}", this.DeviceType, this.Version);
+                this.PrintError("Not found: {0}:{1}", this.DeviceType, this.SerialNumber);
                 this.PrintType();
                 return false;
             }
@@ -165,7 +165,9 @@ namespace CalviTec.Devices.Phidget.Control
 
         public void CreateServerWriteEvent(string[] args) {
             ServerEventArgs e = new ServerEventArgs(args);
-            serverWriteHandler(this, e);
+            if (serverWriteHandler != null) {
+                serverWriteHandler(this, e);
+            }
         }
     }
 }

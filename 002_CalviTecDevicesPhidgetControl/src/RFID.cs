@@ -151,11 +151,11 @@ namespace CalviTec.Devices.Phidget.Control
                 }
                 PrintType();
 
-                // The antenna is switched on so the reader can detect tags before the handlers are
-                // attached.
-                this.phidgetRFID.Antenna = true;
+                // The handlers are attached before the antenna is switched on, so a tag already
+                // resting on the reader is seen.
                 phidgetRFID.Tag += new TagEventHandler(OnRFIDChange);
                 phidgetRFID.TagLost += new TagEventHandler(OnRFIDLost);
+                this.phidgetRFID.Antenna = true;
             }
             catch (System.Exception e)
             {
@@ -189,6 +189,10 @@ namespace CalviTec.Devices.Phidget.Control
         }
         private void OnRFIDLost(object sender, TagEventArgs args)
         {
+            foreach (string s in DISCARD_IDS)
+            {
+                if (args.Tag == s) { return; }
+            }
             PrintDebug("Tag:Removed");
 
             // "0" means no tag, both on screen and in the message sent to clients.

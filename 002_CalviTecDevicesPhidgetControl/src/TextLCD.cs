@@ -229,7 +229,8 @@ namespace CalviTec.Devices.Phidget.Control {
 				phidgetTextLCD.CursorBlink = checkBoxCursorBlink.Checked;
 				
 				// コントラスト設定.
-				phidgetTextLCD.Contrast = trackBarContrast.Value;
+				// The contrast box holds the track bar's value clamped to 0-255.
+				phidgetTextLCD.Contrast = (int)numericUpDownContrast.Value;
 				
 				// 文字列.
 				phidgetTextLCD.rows[0].DisplayString = textBoxRaw1.Text;
@@ -420,7 +421,7 @@ namespace CalviTec.Devices.Phidget.Control {
 					
 					str = fileReader.ReadLine();
 					trackBarContrast.Value = Int32.Parse(str);
-					numericUpDownContrast.Value = trackBarContrast.Value;
+					numericUpDownContrast.Value = Math.Min(trackBarContrast.Value, numericUpDownContrast.Maximum);
 				}
 			} catch (System.IO.IOException ex) {
 				PrintMessage(ex.Message);

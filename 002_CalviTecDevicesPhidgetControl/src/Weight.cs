@@ -274,9 +274,9 @@ namespace CalviTec.Devices.Phidget.Control
             double weight = Math.Round(args.Weight - (double)numericUpDownZero.Value, 2);
             PrintDebug("Weight:{0}", weight);
 
-            // The setter throws outside -20..136, and then the send below is skipped for that
-            // reading.
-            this.numericUpDownWeight.Value = (decimal)weight;
+            // The box shows -20..136 and stays at its end beyond that; clients get the reading
+            // itself.
+            this.numericUpDownWeight.Value = Math.Max(numericUpDownWeight.Minimum, Math.Min(numericUpDownWeight.Maximum, (decimal)weight));
 
             CalviTec.Devices.Phidget.Data.Weight data = new CalviTec.Devices.Phidget.Data.Weight(SerialNumber, "In", weight);
             CreateServerWriteEvent(data.ToArray());

@@ -255,8 +255,14 @@ namespace CalviTec.Tests
                 Assert.Equal(new object[] { "Hello world", 200, false }, new object[] { board.rows[1].DisplayString, board.Contrast, board.Backlight });
 
                 client.Send("Phidgets,Set,TextLCD,2701,CursorStill,1");
-                Ui.WaitUntil(() => board.Cursor, "still cursor");
+                client.Send("Phidgets,Set,TextLCD,2701,Contrast,258");
+                Ui.WaitUntil(() => board.Cursor && board.Contrast == 255, "still cursor and contrast");
             }
+            Close();
+
+            ShowForm();
+            Panel<TextLCD>(2701);
+            Assert.Equal(255, BoardOf<Phidgets.TextLCD>(2701).Contrast);
             Close();
         }
 
@@ -290,8 +296,19 @@ namespace CalviTec.Tests
                 Ui.WaitUntil(() => board.sensor.Sensitivity == 2, "threshold");
                 board.ChangeWeight(5.27);
                 Assert.Equal("Phidgets,In,Weight,2901,03.8", client.WaitFor("Phidgets,In"));
+
+                client.Send("Phidgets,Set,Weight,2901,Zero,30");
+                Ui.WaitUntil(() => Ui.Find<NumericUpDown>(form, "numericUpDownZero").Value == 30, "zero 30");
+                board.ChangeWeight(0);
+                Assert.Equal("Phidgets,In,Weight,2901,-30.0", client.WaitFor("Phidgets,In"));
             }
             Close();
+        }
+
+        [Fact]
+        public void APanelWithNothingWiredDropsItsLines()
+        {
+            Ui.Run(() => new Servo(new Phidgets.Servo()).CreateServerWriteEvent(new[] { "Phidgets" }));
         }
 
         [Fact]
