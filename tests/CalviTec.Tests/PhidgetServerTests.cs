@@ -127,6 +127,7 @@ namespace CalviTec.Tests
                 client.WaitFor("Phidgets,Detach,InterfaceKit");
                 Board.Plug(2102);
                 client.WaitFor("Phidgets,Attach,InterfaceKit");
+                Ui.WaitUntil(() => Ui.Messages(form).Count(m => m == "Attached: PhidgetInterfaceKit:2102") == 2, "2102 attached again");
                 BoardOf<Phidgets.InterfaceKit>(2102).ChangeSensor(0, 5);
                 BoardOf<Phidgets.InterfaceKit>(2102).ChangeSensor(0, 6);
                 Assert.Equal("Phidgets,In,InterfaceKit,2102,Analog,0,5", client.WaitFor("Phidgets,In"));
