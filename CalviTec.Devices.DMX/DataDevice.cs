@@ -125,7 +125,7 @@ namespace CalviTec.Devices.DMX
 						// than wrapping.
 						byte value = byte.Parse(args[(int) ArgsFormat.Data2]);
 
-						data = new DataDevice(state, type, channelNum, (int) value);
+						data = new DataDevice(state, type, channelNum, value);
 						break;
 				}
 

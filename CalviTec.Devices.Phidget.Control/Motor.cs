@@ -441,18 +441,18 @@ namespace CalviTec.Devices.Phidget.Control
 				this.PrintType();
 
 				// 初期値を設定
-				phidgetMotor.motors[0].Velocity = (double)trackBarVelocity1.Value;
-				phidgetMotor.motors[0].Acceleration = (double)trackBarAccel1.Value;
-				phidgetMotor.motors[1].Velocity = (double)trackBarVelocity2.Value;
-				phidgetMotor.motors[1].Acceleration = (double)trackBarAccel2.Value;
+				phidgetMotor.motors[0].Velocity = trackBarVelocity1.Value;
+				phidgetMotor.motors[0].Acceleration = trackBarAccel1.Value;
+				phidgetMotor.motors[1].Velocity = trackBarVelocity2.Value;
+				phidgetMotor.motors[1].Acceleration = trackBarAccel2.Value;
 
 				// Each slider range fits its box range, so these assignments cannot throw. Accel
 				// is 1..100 in both. Velocity is -100..100, which matches the box minimum of -100
 				// and its default maximum of 100.
-				numericUpDownAccel1.Value		=	(decimal)trackBarAccel1.Value;
-				numericUpDownAccel2.Value		=	(decimal)trackBarAccel2.Value;
-				numericUpDownVelocity1.Value	=	(decimal)trackBarVelocity1.Value;
-				numericUpDownVelocity2.Value	=	(decimal)trackBarVelocity2.Value;
+				numericUpDownAccel1.Value		=	trackBarAccel1.Value;
+				numericUpDownAccel2.Value		=	trackBarAccel2.Value;
+				numericUpDownVelocity1.Value	=	trackBarVelocity1.Value;
+				numericUpDownVelocity2.Value	=	trackBarVelocity2.Value;
 
 				// Event Handler
 				// VelocityChange
@@ -533,7 +533,7 @@ namespace CalviTec.Devices.Phidget.Control
 		/// <param name="e">event args</param>
 		private void trackBarVelocity1_ValueChanged(object sender, System.EventArgs e)
 		{
-			numericUpDownVelocity1.Value	=	(decimal)trackBarVelocity1.Value;
+			numericUpDownVelocity1.Value	=	trackBarVelocity1.Value;
 		}
 
 		/// <summary>
@@ -543,7 +543,7 @@ namespace CalviTec.Devices.Phidget.Control
 		/// <param name="e">event args</param>
 		private void trackBarAccel1_ValueChanged(object sender, System.EventArgs e)
 		{
-			numericUpDownAccel1.Value	=	(decimal)trackBarAccel1.Value;		
+			numericUpDownAccel1.Value	=	trackBarAccel1.Value;		
 		}
 
 		/// <summary>
@@ -553,7 +553,7 @@ namespace CalviTec.Devices.Phidget.Control
 		/// <param name="e">ebvent args</param>
 		private void trackBarVelocity2_ValueChanged(object sender, System.EventArgs e)
 		{
-			numericUpDownVelocity2.Value	=	(decimal)trackBarVelocity2.Value;		
+			numericUpDownVelocity2.Value	=	trackBarVelocity2.Value;		
 		}
 		
 		/// <summary>
@@ -563,7 +563,7 @@ namespace CalviTec.Devices.Phidget.Control
 		/// <param name="e">event args</param>
 		private void trackBarAccel2_ValueChanged(object sender, System.EventArgs e)
 		{
-			numericUpDownAccel2.Value	=	(decimal)trackBarAccel2.Value;
+			numericUpDownAccel2.Value	=	trackBarAccel2.Value;
 		}
 
 		/// <summary>
@@ -580,7 +580,7 @@ namespace CalviTec.Devices.Phidget.Control
 				// before phidgetMotor is assigned, and also after the board is detached. The guard
 				// skips the hardware write in both cases, and the motor picks up the value in
 				// Start.
-				phidgetMotor.motors[0].Velocity	=	(double)(double)numericUpDownVelocity1.Value;
+				phidgetMotor.motors[0].Velocity	=	(double)numericUpDownVelocity1.Value;
 			}
 		}
 		/// <summary>
@@ -593,7 +593,7 @@ namespace CalviTec.Devices.Phidget.Control
 			// Sensor Object 存在し、接続されているなら
 			if( phidgetMotor != null && phidgetMotor.Attached )
 			{
-				phidgetMotor.motors[0].Acceleration	=	(double)(double)numericUpDownAccel1.Value;
+				phidgetMotor.motors[0].Acceleration	=	(double)numericUpDownAccel1.Value;
 			}
 		}
 
@@ -607,7 +607,7 @@ namespace CalviTec.Devices.Phidget.Control
 			// Sensor Object 存在し、接続されているなら
 			if( phidgetMotor != null && phidgetMotor.Attached )
 			{
-				phidgetMotor.motors[1].Velocity	=	(double)(double)numericUpDownVelocity2.Value;
+				phidgetMotor.motors[1].Velocity	=	(double)numericUpDownVelocity2.Value;
 			}
 		}
 		/// <summary>
@@ -620,7 +620,7 @@ namespace CalviTec.Devices.Phidget.Control
 			// Sensor Object 存在し、接続されているなら
 			if( phidgetMotor != null && phidgetMotor.Attached )
 			{
-				phidgetMotor.motors[1].Acceleration	=	(double)(double)numericUpDownAccel2.Value;
+				phidgetMotor.motors[1].Acceleration	=	(double)numericUpDownAccel2.Value;
 			}
 		}
 

@@ -288,7 +288,7 @@ namespace CalviTec.Devices.Phidget.Control {
 				for(int i = 0; i < trackBarServos.Length; i++) {
 					if(i < phidgetServo.servos.Count) {
 						trackBarServos[i].Enabled = true;
-						phidgetServo.servos[i].Position = (double)trackBarServos[i].Value;
+						phidgetServo.servos[i].Position = trackBarServos[i].Value;
 					}
 					else {
 						trackBarServos[i].Enabled = false;

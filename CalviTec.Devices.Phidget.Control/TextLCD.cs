@@ -261,7 +261,7 @@ namespace CalviTec.Devices.Phidget.Control {
 			// clamped here and the device only ever gets 0 to 255. For example, 258 on the bar
 			// shows and sends 255.
 			if (numericUpDownContrast.Maximum >= trackBarContrast.Value) {
-				numericUpDownContrast.Value = (decimal)trackBarContrast.Value;
+				numericUpDownContrast.Value = trackBarContrast.Value;
 			} else {
 				numericUpDownContrast.Value = numericUpDownContrast.Maximum;
 			}			

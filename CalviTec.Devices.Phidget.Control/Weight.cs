@@ -348,7 +348,7 @@ namespace CalviTec.Devices.Phidget.Control
             // 1.0 and reading 2.5 give offset 3.5. The sum is taken before the reading is cleared,
             // and a sum outside -136..136 throws.
             numericUpDownZero.Value = numericUpDownZero.Value + numericUpDownWeight.Value;
-            numericUpDownWeight.Value = (decimal)0;
+            numericUpDownWeight.Value = 0;
         }
 
         private void buttonClear_Click(object sender, EventArgs e)
@@ -356,7 +356,7 @@ namespace CalviTec.Devices.Phidget.Control
             // The reverse of the adjustment: the reading takes back the offset and the offset
             // returns to 0.
             numericUpDownWeight.Value = numericUpDownWeight.Value + numericUpDownZero.Value;
-            numericUpDownZero.Value = (decimal)0;
+            numericUpDownZero.Value = 0;
         }
 
         private void numericUpDownZero_ValueChanged(object sender, EventArgs e)
