@@ -176,14 +176,12 @@ namespace CalviTec.Devices.DMX
 			if ( state != "Attach" && state != "Dettach" ) return;
 
             DataDevice dd = new DataDevice(state, deviceName, channelBase, channelMax);
-			string[] args = dd.ToArray();
-			CreateServerWriteEvent(args);
+			CreateServerWriteEvent(dd.ToArray());
 		}
 
 		private string GetFilenameDevice()
 		{
-			string filename = System.Windows.Forms.Application.StartupPath + @"\setting\" + string.Format("DMX_{0}_{1}_{2}.txt", channelBase, channelMax, DeviceName);
-			return filename;
+			return System.Windows.Forms.Application.StartupPath + @"\setting\" + string.Format("DMX_{0}_{1}_{2}.txt", channelBase, channelMax, DeviceName);
 		}
 
 		// ============ StaticMethod ============
@@ -305,8 +303,7 @@ namespace CalviTec.Devices.DMX
 			string deviceName = args[2];
 			int channel = int.Parse(args[3]);
 
-			bool flag = CheckAddress(deviceName, channel);
-			return flag;
+			return CheckAddress(deviceName, channel);
 		}
 
 		public bool CheckDeviceNameExist(string newName)

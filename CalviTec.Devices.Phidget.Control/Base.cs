@@ -153,9 +153,8 @@ namespace CalviTec.Devices.Phidget.Control
             if (!Directory.Exists(dir)) {
                 Directory.CreateDirectory(dir);
             }
-            string fileName = string.Format("{0}\\{1}_{2}.txt",
+            return string.Format("{0}\\{1}_{2}.txt",
                 dir, DeviceType, SerialNumber);
-            return fileName;
         }
         public virtual void SaveSetting() { }
         public virtual void LoadSetting() { }

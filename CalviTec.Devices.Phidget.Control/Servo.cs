@@ -273,10 +273,8 @@ namespace CalviTec.Devices.Phidget.Control {
 		#region Start
 
 		public override bool Start() {
-			bool ret;
 			try {
-				ret = this.CheckDeviceAttached();
-				if(!ret) {
+				if(!this.CheckDeviceAttached()) {
 					return false;
 				}
 
@@ -308,8 +306,7 @@ namespace CalviTec.Devices.Phidget.Control {
 
 		private void OnPositionChange(object sender, Phidgets.Events.PositionChangeEventArgs e) {
 			// Index and position, e.g. channel 2 at 97.5 prints "2:097.500".
-			string output = "{0}:{1:000.000}";
-			this.PrintDebug(output, e.Index, e.Position);
+			this.PrintDebug("{0}:{1:000.000}", e.Index, e.Position);
 		}
 
 		#endregion

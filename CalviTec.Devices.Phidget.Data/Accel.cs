@@ -84,8 +84,7 @@ namespace CalviTec.Devices.Phidget.Data
                 int port = int.Parse( args[5] );
                 // The decimal point is always a dot, whatever the machine's culture.
                 double data = double.Parse( args[6], CultureInfo.InvariantCulture );
-                Accel d = new Accel(serialNumber, state, subType, port, data );
-				return d;
+                return new Accel(serialNumber, state, subType, port, data );
 			}
 			catch(Exception)
 			{

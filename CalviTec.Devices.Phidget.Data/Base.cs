@@ -203,8 +203,7 @@ namespace CalviTec.Devices.Phidget.Data
 		/// </summary>
 		protected string[] GetHeader()
 		{
-			string[] args = new string[] { HEADER, state, shortType, serialNumber.ToString() };
-			return args;
+			return new string[] { HEADER, state, shortType, serialNumber.ToString() };
 		}
 
 		protected static string ParseState( string[] args )

@@ -137,8 +137,7 @@ namespace CalviTec.Devices.Phidget.Data
 				int port = int.Parse( args[5] );
 				int data = int.Parse( args[6] );
 	
-				InterfaceKit m = new InterfaceKit(serialNumber, state, subType, port, data);
-				return m;
+				return new InterfaceKit(serialNumber, state, subType, port, data);
 			}
 			catch
 			{

@@ -107,8 +107,7 @@ namespace CalviTec.Devices.Phidget.Data
 				int port = int.Parse(args[5]);
 				int data = int.Parse(args[6]);
 	
-				Motor m = new Motor(serialNumber, state, subType, port, data);
-				return m;
+				return new Motor(serialNumber, state, subType, port, data);
 			}
 			catch
 			{

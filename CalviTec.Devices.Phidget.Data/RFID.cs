@@ -53,8 +53,7 @@ namespace CalviTec.Devices.Phidget.Data
                 }
                 int port = int.Parse( args[4] );
                 int data = int.Parse( args[5] );
-                RFID d = new RFID(serialNumber, state, port, data );
-				return d;
+                return new RFID(serialNumber, state, port, data );
 			}
 			catch(Exception)
 			{

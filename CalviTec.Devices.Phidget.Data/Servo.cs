@@ -56,8 +56,7 @@ namespace CalviTec.Devices.Phidget.Data
                 string state = ParseState(args);
                 int port = int.Parse( args[4] );
                 int data = int.Parse( args[5] );
-                Servo d = new Servo(serialNumber, state, port, data );
-				return d;
+                return new Servo(serialNumber, state, port, data );
 			}
 			catch
 			{

@@ -81,8 +81,7 @@ namespace CalviTec.Devices.Phidget.Data
                 // Other messages have a subtype and one value; the second value stays zero.
                 string subType = args[4];
                 double data = double.Parse( args[5], CultureInfo.InvariantCulture );
-                Temperature d = new Temperature(serialNumber, state, subType, data );
-				return d;
+                return new Temperature(serialNumber, state, subType, data );
 			}
 			catch
 			{

@@ -78,8 +78,7 @@ namespace CalviTec.Devices.Phidget.Data
                 }
                 string subType = args[4];
                 double data = double.Parse( args[5], CultureInfo.InvariantCulture );
-                Weight d = new Weight(serialNumber, state, subType, data );
-				return d;
+                return new Weight(serialNumber, state, subType, data );
 			}
 			catch(Exception)
 			{

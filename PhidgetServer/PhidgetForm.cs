@@ -580,7 +580,6 @@ namespace CalviTec
                     break;
                 case "PhidgetEncoder":
                     Phidgets.Encoder encoder = (Phidgets.Encoder)sender;
-                    Phidget phi = new Phidget();
                     CalviTec.Devices.Phidget.Control.Encoder encoderControl = new CalviTec.Devices.Phidget.Control.Encoder(encoder);
                     if (attached)
                     {
