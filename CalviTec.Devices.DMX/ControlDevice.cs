@@ -300,8 +300,8 @@ namespace CalviTec.Devices.DMX
 
 		private bool CheckAddress(string[] args)
 		{
-			string deviceName = args[2];
-			int channel = int.Parse(args[3]);
+			string deviceName = args[(int) ArgsFormat.Type];
+			int channel = int.Parse(args[(int) ArgsFormat.Data1]);
 
 			return CheckAddress(deviceName, channel);
 		}

@@ -99,7 +99,7 @@ namespace CalviTec.Devices.Phidget.Control
 		/// </summary>
 		private void InitComponentArray()
 		{
-			numericInterfaces = new NumericUpDown[8];
+			numericInterfaces = new NumericUpDown[Data.InterfaceKit.PORT_MAX];
 			numericInterfaces[0] = numericUpDownInterface1;
 			numericInterfaces[1] = numericUpDownInterface2;
 			numericInterfaces[2] = numericUpDownInterface3;
@@ -109,7 +109,7 @@ namespace CalviTec.Devices.Phidget.Control
 			numericInterfaces[6] = numericUpDownInterface7;
 			numericInterfaces[7] = numericUpDownInterface8;
 
-			numericInterfaceTs = new NumericUpDown[8];
+			numericInterfaceTs = new NumericUpDown[Data.InterfaceKit.PORT_MAX];
 			numericInterfaceTs[0] = numericUpDownInterfaceT1;
 			numericInterfaceTs[1] = numericUpDownInterfaceT2;
 			numericInterfaceTs[2] = numericUpDownInterfaceT3;
@@ -119,7 +119,7 @@ namespace CalviTec.Devices.Phidget.Control
 			numericInterfaceTs[6] = numericUpDownInterfaceT7;
 			numericInterfaceTs[7] = numericUpDownInterfaceT8;
 
-			checkBoxInterfaces = new CheckBox[8];
+			checkBoxInterfaces = new CheckBox[Data.InterfaceKit.PORT_MAX];
 			checkBoxInterfaces[0] = checkBoxInterface1;
 			checkBoxInterfaces[1] = checkBoxInterface2;
 			checkBoxInterfaces[2] = checkBoxInterface3;
@@ -129,7 +129,7 @@ namespace CalviTec.Devices.Phidget.Control
 			checkBoxInterfaces[6] = checkBoxInterface7;
 			checkBoxInterfaces[7] = checkBoxInterface8;
 
-			checkBoxInputs = new CheckBox[8];
+			checkBoxInputs = new CheckBox[Data.InterfaceKit.PORT_MAX];
 			checkBoxInputs[0] = checkBoxInput1;
 			checkBoxInputs[1] = checkBoxInput2;
 			checkBoxInputs[2] = checkBoxInput3;
@@ -139,7 +139,7 @@ namespace CalviTec.Devices.Phidget.Control
 			checkBoxInputs[6] = checkBoxInput7;
 			checkBoxInputs[7] = checkBoxInput8;
 
-			checkBoxOutputs = new CheckBox[8];
+			checkBoxOutputs = new CheckBox[Data.InterfaceKit.PORT_MAX];
 			checkBoxOutputs[0] = checkBoxOutput1;
 			checkBoxOutputs[1] = checkBoxOutput2;
 			checkBoxOutputs[2] = checkBoxOutput3;

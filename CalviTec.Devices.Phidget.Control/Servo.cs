@@ -262,7 +262,7 @@ namespace CalviTec.Devices.Phidget.Control {
 
 		private void InitComponentArray() {
 			// Slot order matches channel numbers CH0 to CH3 on the labels.
-			trackBarServos = new TrackBar[4];
+			trackBarServos = new TrackBar[Data.Servo.PORT_MAX];
 			trackBarServos[0] = this.trackBarServo1;
 			trackBarServos[1] = this.trackBarServo2;
 			trackBarServos[2] = this.trackBarServo3;
