@@ -116,10 +116,10 @@ namespace CalviTec.Devices.Phidget.Control
         /// A serial number of 0 in the data matches any board of this type. The type must match
         /// exactly, including case.
         /// </summary>
-        protected bool CheckDeviceType(CalviTec.Devices.Phidget.Data.Base Data) {
+        protected bool CheckDeviceType(CalviTec.Devices.Phidget.Data.Base data) {
             bool isOk = false;
-            if (Data.Type == this.DeviceType) {
-                if (Data.SerialNumber == 0 || Data.SerialNumber == this.SerialNumber) {
+            if (data.Type == this.DeviceType) {
+                if (data.SerialNumber == 0 || data.SerialNumber == this.SerialNumber) {
                     isOk = true;
                 }
             }

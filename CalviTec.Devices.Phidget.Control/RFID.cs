@@ -181,8 +181,8 @@ namespace CalviTec.Devices.Phidget.Control
                 PrintDebug("Tag:{0}", args.Tag);
 
                 this.textBoxRFID.Text = args.Tag;
-                CalviTec.Devices.Phidget.Data.RFID Data = new CalviTec.Devices.Phidget.Data.RFID(this.SerialNumber, "In", args.Tag);
-                CreateServerWriteEvent(Data.ToArray());
+                CalviTec.Devices.Phidget.Data.RFID data = new CalviTec.Devices.Phidget.Data.RFID(this.SerialNumber, "In", args.Tag);
+                CreateServerWriteEvent(data.ToArray());
             }
 
             Application.DoEvents();
@@ -197,8 +197,8 @@ namespace CalviTec.Devices.Phidget.Control
 
             // "0" means no tag, both on screen and in the message sent to clients.
             this.textBoxRFID.Text = "0";
-            CalviTec.Devices.Phidget.Data.RFID Data = new CalviTec.Devices.Phidget.Data.RFID(this.SerialNumber, "In", "0");
-            CreateServerWriteEvent(Data.ToArray());
+            CalviTec.Devices.Phidget.Data.RFID data = new CalviTec.Devices.Phidget.Data.RFID(this.SerialNumber, "In", "0");
+            CreateServerWriteEvent(data.ToArray());
         }
 
         private void checkBoxLED_CheckedChanged(object sender, EventArgs e)
@@ -232,26 +232,26 @@ namespace CalviTec.Devices.Phidget.Control
             {
                 if (CheckDeviceType(e.Args))
                 {
-                    CalviTec.Devices.Phidget.Data.RFID Data = CalviTec.Devices.Phidget.Data.RFID.Parse(e.Args);
-                    if (Data != null)
+                    CalviTec.Devices.Phidget.Data.RFID data = CalviTec.Devices.Phidget.Data.RFID.Parse(e.Args);
+                    if (data != null)
                     {
-                        switch (Data.State)
+                        switch (data.State)
                         {
                             case "Out":
                                 {
                                     // A port beyond the array is ignored. Data values other than 0
                                     // and 1 leave the output unchanged.
-                                    if (Data.Port < this.checkBoxOutputs.Length)
+                                    if (data.Port < this.checkBoxOutputs.Length)
                                     {
-                                        if (Data.Data == 1)
+                                        if (data.Data == 1)
                                         {
                                             // Setting Checked raises CheckedChanged, and that
                                             // handler writes the output to the board.
-                                            this.checkBoxOutputs[Data.Port].Checked = true;
+                                            this.checkBoxOutputs[data.Port].Checked = true;
                                         }
-                                        else if (Data.Data == 0)
+                                        else if (data.Data == 0)
                                         {
-                                            this.checkBoxOutputs[Data.Port].Checked = false;
+                                            this.checkBoxOutputs[data.Port].Checked = false;
                                         }
                                     }
                                 }

@@ -406,18 +406,18 @@ namespace CalviTec.Devices.Phidget.Control {
 
 		#region Setting File
 		public override void SaveSetting() {
-			StreamWriter sR = null;
+			StreamWriter sW = null;
 			string fname = this.GetSettingFile();
 
 			try {
-				sR = new StreamWriter(fname, false);
+				sW = new StreamWriter(fname, false);
 
 				for(int i = 0; i < this.trackBarServos.Length; i++) {
 					// Writes one line of four tab-separated values, e.g. "120\t0\t230\t45\t", with
 					// a trailing tab that LoadSetting ignores.
-					sR.Write("{0}\t", this.trackBarServos[i].Value);
+					sW.Write("{0}\t", this.trackBarServos[i].Value);
 				}
-				sR.WriteLine();
+				sW.WriteLine();
 
 			}
 			catch(System.IO.IOException ex) {
@@ -429,9 +429,9 @@ namespace CalviTec.Devices.Phidget.Control {
 				return;
 			}
 			finally {
-				if(sR != null) {
-					sR.Close();
-					sR = null;
+				if(sW != null) {
+					sW.Close();
+					sW = null;
 				}
 			}
 		}
