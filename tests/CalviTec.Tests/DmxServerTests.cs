@@ -113,7 +113,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void D1_StartShowsTheSavedAttachedDevices()
+        public void StartShowsTheSavedAttachedDevices()
         {
             Settings.Clear();
             SaveDevice("DMX_1_2_Par.txt", "True\n10\t20\t\n");
@@ -129,7 +129,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void D2_AddingADeviceShowsItsSlidersAndRefusesTakenNamesAndRanges()
+        public void AddingADeviceShowsItsSlidersAndRefusesTakenNamesAndRanges()
         {
             Settings.Clear();
             SaveDevice("DMX_1_2_Par.txt", "True\n0\t0\t\n");
@@ -160,7 +160,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void D3_LevelsFromTheBoxesAndUpdateAllGoOutAsWholeFrames()
+        public void LevelsFromTheBoxesAndUpdateAllGoOutAsWholeFrames()
         {
             Settings.Clear();
             SaveDevice("DMX_4_2_Par.txt", "True\n10\t20\t\n");
@@ -179,7 +179,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void D4_ClientLevelsMoveTheSliderAndGoOut()
+        public void ClientLevelsMoveTheSliderAndGoOut()
         {
             Settings.Clear();
             SaveDevice("DMX_10_3_Par.txt", "True\n0\t0\t0\t\n");
@@ -198,7 +198,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void D5_DetachByButtonOrClientGreysTheDeviceAndTellsClients()
+        public void DetachByButtonOrClientGreysTheDeviceAndTellsClients()
         {
             Settings.Clear();
             SaveDevice("DMX_1_2_Par.txt", "True\n0\t0\t\n");
@@ -223,7 +223,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void D6_LevelsAndStatesComeBackAtTheNextStart()
+        public void LevelsAndStatesComeBackAtTheNextStart()
         {
             Settings.Clear();
             SaveDevice("DMX_1_2_Par.txt", "True\n0\t0\t\n");

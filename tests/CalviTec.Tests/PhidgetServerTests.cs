@@ -65,7 +65,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P01_StartServesThePortAndASecondCopyExits()
+        public void StartServesThePortAndASecondCopyExits()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             Directory.CreateDirectory(Path.Combine(dir, "setting"));
@@ -96,7 +96,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P02_BoardsAttachDetachAndReattachToTheSamePanel()
+        public void BoardsAttachDetachAndReattachToTheSamePanel()
         {
             using (Client client = Start("PhidgetServo:2101,PhidgetPHSensor:2103"))
             {
@@ -137,7 +137,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P03_InterfaceKitReportsAndTakesCommands()
+        public void InterfaceKitReportsAndTakesCommands()
         {
             using (Client client = Start("PhidgetInterfaceKit:2201"))
             {
@@ -162,7 +162,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P04_AccelerometerReportsLessZeroAndTakesThresholdAndZero()
+        public void AccelerometerReportsLessZeroAndTakesThresholdAndZero()
         {
             using (Client client = Start("PhidgetAccelerometer:2301"))
             {
@@ -179,7 +179,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P05_RfidSwitchesTheAntennaOnReportsTagsAndDrivesOutputs()
+        public void RfidSwitchesTheAntennaOnReportsTagsAndDrivesOutputs()
         {
             using (Client client = Start("PhidgetRFID:2401"))
             {
@@ -202,7 +202,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P06_ServoMovesFromClientsAndFromTheSlider()
+        public void ServoMovesFromClientsAndFromTheSlider()
         {
             using (Client client = Start("PhidgetServo:2501"))
             {
@@ -220,7 +220,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P07_MotorControlTakesVelocityAndAccelAndReportsInputs()
+        public void MotorControlTakesVelocityAndAccelAndReportsInputs()
         {
             using (Client client = Start("PhidgetMotorControl:2601"))
             {
@@ -240,7 +240,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P08_TextLcdWritesRowsAndTakesSettings()
+        public void TextLcdWritesRowsAndTakesSettings()
         {
             using (Client client = Start("PhidgetTextLCD:2701"))
             {
@@ -268,7 +268,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P09_TemperatureReportsLessZeroAndTakesThreshold()
+        public void TemperatureReportsLessZeroAndTakesThreshold()
         {
             using (Client client = Start("PhidgetTemperatureSensor:2801"))
             {
@@ -285,7 +285,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P10_WeightReportsLessZeroAndTakesThreshold()
+        public void WeightReportsLessZeroAndTakesThreshold()
         {
             using (Client client = Start("PhidgetWeightSensor:2901"))
             {
@@ -313,7 +313,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P11_PhIsLoggedWithTheOrpAndTheThresholdBoxSetsSensitivity()
+        public void PhIsLoggedWithTheOrpAndTheThresholdBoxSetsSensitivity()
         {
             using (Client client = Start("PhidgetPHSensor:3001"))
             {
@@ -330,7 +330,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P12_EncoderMovesTheBarForInputZeroAndStopsAtItsEnds()
+        public void EncoderMovesTheBarForInputZeroAndStopsAtItsEnds()
         {
             using (Client client = Start("PhidgetEncoder:3101"))
             {
@@ -350,7 +350,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P13_FormServerAndPanelMessagesReachTheMessagePanel()
+        public void FormServerAndPanelMessagesReachTheMessagePanel()
         {
             using (Client client = Start("PhidgetServo:3201"))
             {
@@ -370,7 +370,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P14_SettingsAreSavedOnClosingAndComeBackAtTheNextStart()
+        public void SettingsAreSavedOnClosingAndComeBackAtTheNextStart()
         {
             using (Client client = Start("PhidgetServo:3301"))
             {
@@ -395,7 +395,7 @@ namespace CalviTec.Tests
         }
 
         [Fact]
-        public void P15_EveryClientGetsEveryLineAndAnyClientCommands()
+        public void EveryClientGetsEveryLineAndAnyClientCommands()
         {
             using (Client first = Start("PhidgetInterfaceKit:3401"))
             using (Client second = new Client(port))
